@@ -46,7 +46,6 @@ namespace UnityEngine
 			foreach (MonoBehaviour script in scripts)
 				Call(script, "Update");
 			
-			this.buttons = new string[0];
 			return View();
 		}
 		
