@@ -88,11 +88,8 @@ namespace UnityEngine
 			get { return parentTransform; }
 			set
 			{
-				if (parentTransform != null)
-					parentTransform.children.Remove(this);
 				parentTransform = value;
-				if (value != null)
-					value.children.Add(this);
+				value.children.Add(this);
 			}
 		}
 		

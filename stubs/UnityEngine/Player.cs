@@ -31,7 +31,7 @@ namespace UnityEngine
 			this.buttons = buttons;
 			
 			List<MonoBehaviour> scripts = new List<MonoBehaviour>();
-			foreach (GameObject o in objects.ToArray())
+			foreach (GameObject o in objects)
 				foreach (Component c in o.components)
 					if (c is MonoBehaviour script && script.enabled && o.activeInHierarchy)
 						scripts.Add(script);
