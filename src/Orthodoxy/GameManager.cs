@@ -68,7 +68,7 @@ public class GameManager : MonoBehaviour
 	
 	public float ticktimer = 1f; //one second per time group of input checks.
 	
-	long SECOND = 10000000L; //one second in tick terms.
+	long SECOND = TimeSpan.TicksPerSecond; //one second in tick terms.
 	
 	/* The two structures that I incorture for managing the controls and graphics are the enums.
 	 * enums, aka enumerator (call them groups of constnats), make it easy to organize certain

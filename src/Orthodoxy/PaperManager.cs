@@ -34,7 +34,7 @@ public class PaperManager : MonoBehaviour
 	int currentMessage; //what message to show?
 	PaperStage stage; //when to show what.
 	
-	long SECOND = 10000000L; //one second as Unity Ticks.
+	long SECOND = System.TimeSpan.TicksPerSecond; //one second as Unity Ticks.
 	
 	//type of stage the PaperManager is currently in.
 	public enum PaperStage {None, Entering, Exiting};
